@@ -1,0 +1,23 @@
+namespace NationalInstruments.UsrpHost.SystemDesign.plugin.SystemDiagram
+{
+	using NationalInstruments.SystemDiagram.SourceModel;
+	using NationalInstruments.SystemDiagram.Design;
+	using NationalInstruments.SourceModel;
+	using NationalInstruments.MetaDiagram.SourceModel;
+	using NationalInstruments.UsrpHost.SystemDesign.plugin.SystemModel;
+
+	[AddMetadataToCatalog(typeof(NIUSRP2921DisplayInfo))]
+	[WithPaletteDisplayInfoMetadata(typeof(NIUSRP2921DisplayInfo), "NI_USRP_2921", SmallIconPath = "pack://application:,,,/NationalInstruments.UsrpHost.SystemDesign.plugin;component/UsrpModule_16x16.xml",
+																					PaletteIconPath = "pack://application:,,,/NationalInstruments.UsrpHost.SystemDesign.plugin;component/UsrpModule_40x40.xml",
+																					ParentCategory = typeof(DesktopUsrpPaletteCategory), 
+																					Weight = 0.3)]
+	[WithDiagramIconsMetadata(SearchIconPath = "pack://application:,,,/NationalInstruments.UsrpHost.SystemDesign.plugin;component/UsrpModule_40x40.xml",
+							  PartsViewIconPath = "pack://application:,,,/NationalInstruments.UsrpHost.SystemDesign.plugin;component/UsrpModule_24x24.xml",
+							  IconViewIconPath = "pack://application:,,,/NationalInstruments.UsrpHost.SystemDesign.plugin;component/UsrpHostUSB_40x40.xml")]
+	[WithContextHelpMetadata(symbolicModel: "USRP-2921", symbolicHelpTopicType: "Model")]
+    [WithExampleIdentifierMetadata("{AA4CF9AB-1D4D-4CBF-BFF6-0209CFB58F03}")]
+    public class NIUSRP2921DisplayInfo : ICatalogMetadataAddendum<NIUSRP2921CatalogItem>
+	{
+
+	}
+}
