@@ -36,6 +36,7 @@ namespace NationalInstruments.UsrpHost.SystemDesign.plugin
         public UsrpHostObsoleteSystemDesignerNamespaceSchema() : base(Assembly.GetExecutingAssembly()) //Schema is automatically discovered only if the schema is in same assembly as the mutation.
         {
             Version = VersionExtensions.Parse(CurrentVersion);
+            statelessMutations = new IXmlMutation[] { new UsrpHostObsoleteSystemDesignerNamespaceMutation() };
         }
 
         /// <summary>

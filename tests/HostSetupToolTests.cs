@@ -1,0 +1,96 @@
+namespace NationalInstruments.UsrpHost.Tests
+{
+    using System;
+    using System.Diagnostics;
+    using System.IO;
+    using System.Linq;
+    using System.Threading;
+    using Microsoft.Win32;
+    using NationalInstruments.Composition;
+    using NationalInstruments.Controls.Shell;
+    using NationalInstruments.Design;
+    using NationalInstruments.MetaDiagram.Design;
+    using NationalInstruments.Model;
+    using NationalInstruments.Shell;
+    using NationalInstruments.SystemDiagram.Design;
+    using NationalInstruments.UsrpHost.SystemDesign.plugin;
+    using Xunit;
+
+    public class HostSetupToolTests
+    {
+        private readonly PluginHost host = new PluginHost(typeof(LocalizedStrings).Assembly);
+
+        [Fact]
+        public void UsrpDeviceSelectionGetsTheCommandInTheAdvancedGroup()
+        {
+            var added = Assert.Single(PresentSelection("NIUSRP2920").Commands);
+
+            Assert.Equal(
+                ("Configuration pane", AdvancedCommands.Group, WrapPanelLayoutFactory.ForConfigurationPane, 0.06),
+                (added.Pane, added.Group, added.Layout, added.Weight));
+            Assert.Equal(("Launch the Host Setup Tool", "UsrpHost:LaunchLaunchCfgToolCommand"), (added.Command.LabelTitle, added.Command.UniqueId));
+            Assert.NotEmpty(added.Command.LargeImageSource);
+        }
+
+        [Fact]
+        public void ConnectorSelectionEmptySelectionAndContextMenuGetNothing()
+        {
+            Assert.Empty(PresentSelection("desktopConnectorDefinition").Commands);
+
+            var empty = new CommandPresentationContext(new IViewModel[0]);
+            Content.CreateCommandContentForSelection(empty);
+            Assert.Empty(empty.Commands);
+
+            var placed = new SystemDocumentContentViewModel(host.Build(host.Catalog.Single(e => e.Name.LocalName == "NIUSRP2900")));
+            var contextMenu = new CreateContextMenuRoutedEventArgs(new[] { placed }, placed);
+            Content.CreateContextMenuContent(contextMenu, new PlatformVisual());
+            Assert.Empty(contextMenu.Commands);
+        }
+
+        [Fact]
+        public void CommandRunsTheUtilitiesThatTheRegistryNames()
+        {
+            var folder = Path.Combine(Path.GetTempPath(), "usrp-host-tests-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(folder);
+            Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(folder, "registry"));
+            try
+            {
+                var selection = PresentSelection("NIUSRP2900");
+                var command = Assert.Single(selection.Commands).Command;
+                Assert.False(command.CanExecute(null, selection.Selection, host, null));
+
+                var utilities = Path.Combine(folder, "USRP-utils.exe");
+                File.WriteAllText(utilities, "#!/bin/sh\ntouch \"$(dirname \"$0\")/started\"\n");
+                Process.Start("chmod", "+x \"" + utilities + "\"").WaitForExit();
+                using (var key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).CreateSubKey(@"SOFTWARE\National Instruments\NI-USRP\utilities"))
+                {
+                    key.SetValue("Path", folder);
+                }
+
+                Assert.True(command.CanExecute(null, selection.Selection, host, null));
+                command.Execute(null, selection.Selection, host, null);
+                var started = Path.Combine(folder, "started");
+                for (int wait = 0; wait < 100 && !File.Exists(started); wait++)
+                {
+                    Thread.Sleep(100);
+                }
+
+                Assert.True(File.Exists(started));
+            }
+            finally
+            {
+                Directory.Delete(folder, recursive: true);
+            }
+        }
+
+        private PushCommandContent Content => Assert.Single(host.PushCommandContents);
+
+        private CommandPresentationContext PresentSelection(string item)
+        {
+            var placed = new SystemDocumentContentViewModel(host.Build(host.Catalog.Single(e => e.Name.LocalName == item)));
+            var context = new CommandPresentationContext(new IViewModel[] { placed });
+            Content.CreateCommandContentForSelection(context);
+            return context;
+        }
+    }
+}
