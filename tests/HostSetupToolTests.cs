@@ -12,6 +12,7 @@ namespace NationalInstruments.UsrpHost.Tests
     using NationalInstruments.MetaDiagram.Design;
     using NationalInstruments.Model;
     using NationalInstruments.Shell;
+    using NationalInstruments.SourceModel;
     using NationalInstruments.SystemDiagram.Design;
     using NationalInstruments.UsrpHost.SystemDesign.plugin;
     using Xunit;
@@ -23,7 +24,7 @@ namespace NationalInstruments.UsrpHost.Tests
         [Fact]
         public void UsrpDeviceSelectionGetsTheCommandInTheAdvancedGroup()
         {
-            var added = Assert.Single(PresentSelection("NIUSRP2920").Commands);
+            var added = Assert.Single(Present(Place("NIUSRP2920")).Commands);
 
             Assert.Equal(
                 ("Configuration pane", AdvancedCommands.Group, WrapPanelLayoutFactory.ForConfigurationPane, 0.06),
@@ -32,16 +33,25 @@ namespace NationalInstruments.UsrpHost.Tests
             Assert.NotEmpty(added.Command.LargeImageSource);
         }
 
-        [Fact]
-        public void ConnectorSelectionEmptySelectionAndContextMenuGetNothing()
+        [Theory]
+        [InlineData("UsrpHost.UsrpHostPxiModuleUsrpHost")]
+        [InlineData("UsrpHost.UsrpHostDesktopModuleUsrpHost")]
+        public void PxiAndDesktopModuleSelectionsGetTheCommand(string kind)
         {
-            Assert.Empty(PresentSelection("desktopConnectorDefinition").Commands);
+            var kindName = KindName.Get(kind, "http://www.ni.com/UsrpHost.SystemDesign.plugin/SystemModel");
+            var module = new SystemDocumentContentViewModel(new ProcessElement(kindName, host.Kinds[kindName], null, "module"));
 
-            var empty = new CommandPresentationContext(new IViewModel[0]);
-            Content.CreateCommandContentForSelection(empty);
-            Assert.Empty(empty.Commands);
+            Assert.Equal("UsrpHost:LaunchLaunchCfgToolCommand", Assert.Single(Present(module).Commands).Command.UniqueId);
+        }
 
-            var placed = new SystemDocumentContentViewModel(host.Build(host.Catalog.Single(e => e.Name.LocalName == "NIUSRP2900")));
+        [Fact]
+        public void ConnectorSelectionMixedSelectionEmptySelectionAndContextMenuGetNothing()
+        {
+            Assert.Empty(Present(Place("desktopConnectorDefinition")).Commands);
+            Assert.Empty(Present(Place("NIUSRP2920"), Place("desktopConnectorDefinition")).Commands);
+            Assert.Empty(Present().Commands);
+
+            var placed = Place("NIUSRP2900");
             var contextMenu = new CreateContextMenuRoutedEventArgs(new[] { placed }, placed);
             Content.CreateContextMenuContent(contextMenu, new PlatformVisual());
             Assert.Empty(contextMenu.Commands);
@@ -55,19 +65,23 @@ namespace NationalInstruments.UsrpHost.Tests
             Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", Path.Combine(folder, "registry"));
             try
             {
-                var selection = PresentSelection("NIUSRP2900");
+                var selection = Present(Place("NIUSRP2900"));
                 var command = Assert.Single(selection.Commands).Command;
                 Assert.False(command.CanExecute(null, selection.Selection, host, null));
 
-                var utilities = Path.Combine(folder, "USRP-utils.exe");
-                File.WriteAllText(utilities, "#!/bin/sh\ntouch \"$(dirname \"$0\")/started\"\n");
-                Process.Start("chmod", "+x \"" + utilities + "\"").WaitForExit();
                 using (var key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32).CreateSubKey(@"SOFTWARE\National Instruments\NI-USRP\utilities"))
                 {
                     key.SetValue("Path", folder);
                 }
 
+                Assert.False(command.CanExecute(null, selection.Selection, host, null));
+
+                var utilities = Path.Combine(folder, "USRP-utils.exe");
+                File.WriteAllText(utilities, "#!/bin/sh\ntouch \"$(dirname \"$0\")/started\"\n");
                 Assert.True(command.CanExecute(null, selection.Selection, host, null));
+                command.Execute(null, selection.Selection, host, null); // not executable: fails to start, passed over
+
+                Process.Start("chmod", "+x \"" + utilities + "\"").WaitForExit();
                 command.Execute(null, selection.Selection, host, null);
                 var started = Path.Combine(folder, "started");
                 for (int wait = 0; wait < 100 && !File.Exists(started); wait++)
@@ -85,10 +99,14 @@ namespace NationalInstruments.UsrpHost.Tests
 
         private PushCommandContent Content => Assert.Single(host.PushCommandContents);
 
-        private CommandPresentationContext PresentSelection(string item)
+        private SystemDocumentContentViewModel Place(string item)
         {
-            var placed = new SystemDocumentContentViewModel(host.Build(host.Catalog.Single(e => e.Name.LocalName == item)));
-            var context = new CommandPresentationContext(new IViewModel[] { placed });
+            return new SystemDocumentContentViewModel(host.Build(host.Catalog.Single(e => e.Name.LocalName == item)));
+        }
+
+        private CommandPresentationContext Present(params IViewModel[] selection)
+        {
+            var context = new CommandPresentationContext(selection);
             Content.CreateCommandContentForSelection(context);
             return context;
         }
