@@ -111,7 +111,7 @@ namespace NationalInstruments.UsrpHost.Example
             var root = XElement.Load(path);
             foreach (var name in ParsableNamespaces.Read(root))
             {
-                var schema = host.Schemas.FirstOrDefault(s => s.NamespaceName == name);
+                var schema = host.FindSchema(name);
                 Console.WriteLine(schema == null
                     ? $"{name}: no schema of the plug-in"
                     : $"{name}: {schema.FeatureSetName}, version {schema.Version}, oldest compatible {schema.OldestCompatibleVersion?.ToString() ?? "(none)"}");

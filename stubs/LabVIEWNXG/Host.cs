@@ -75,6 +75,11 @@ namespace NationalInstruments.Composition
         }
 
         /// <summary>
+        /// Gets the schema of the namespace, or null when no plug-in declares it.
+        /// </summary>
+        public NamespaceSchema FindSchema(string namespaceName) => Schemas.FirstOrDefault(schema => schema.NamespaceName == namespaceName);
+
+        /// <summary>
         /// Opens a file as LabVIEW NXG does: runs the mutations of the schema of every namespace the file declares.
         /// Tells whether any changed the file, and which namespaces they added, with their versions.
         /// </summary>
@@ -83,7 +88,8 @@ namespace NationalInstruments.Composition
             bool mutated = false;
             addedNamespaces = new Dictionary<string, Version>();
             var mutations = ParsableNamespaces.Read(rootElement)
-                .SelectMany(name => Schemas.Where(schema => schema.NamespaceName == name))
+                .Select(FindSchema)
+                .Where(schema => schema != null)
                 .SelectMany(schema => schema.Mutations)
                 .ToList();
             foreach (var mutation in mutations)
