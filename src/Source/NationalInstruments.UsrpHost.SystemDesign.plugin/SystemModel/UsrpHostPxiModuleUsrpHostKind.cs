@@ -12,6 +12,6 @@ namespace NationalInstruments.UsrpHost.SystemDesign.plugin.SystemModel
         /// <summary>
         ///  KindName.Name for UsrpHostPxiModuleUsrpHost.
         /// </summary>
-        public static readonly KindName Name = KindName.Get("UsrpHost.UsrpHostPxiModuleUsrpHost", "http://www.ni.com/UsrpHost.SystemDesign.plugin/SystemModel");
+        public new static readonly KindName Name = KindName.Get("UsrpHost.UsrpHostPxiModuleUsrpHost", "http://www.ni.com/UsrpHost.SystemDesign.plugin/SystemModel");
     }
 }
