@@ -75,7 +75,7 @@ namespace NationalInstruments.UsrpHost.SystemDesign.plugin.SystemDiagram
                 {
                     using (context.AddConfigurationPaneContent())
                     {
-                        using (var advancedGroup = context.AddGroup(AdvancedCommands.Group, WrapPanelLayoutFactory.ForConfigurationPane))
+                        using (context.AddGroup(AdvancedCommands.Group, WrapPanelLayoutFactory.ForConfigurationPane))
                         {
                             context.Add(LaunchLaunchCfgToolCommand.SetWeight(ConfigurationCommandWeight));
                         }
@@ -89,7 +89,7 @@ namespace NationalInstruments.UsrpHost.SystemDesign.plugin.SystemDiagram
                 {
                     using (context.AddConfigurationPaneContent())
                     {
-                        using (var advancedGroup = context.AddGroup(AdvancedCommands.Group, WrapPanelLayoutFactory.ForConfigurationPane))
+                        using (context.AddGroup(AdvancedCommands.Group, WrapPanelLayoutFactory.ForConfigurationPane))
                         {
                             context.Add(LaunchLaunchCfgToolCommand.SetWeight(ConfigurationCommandWeight));
                         }
@@ -103,7 +103,7 @@ namespace NationalInstruments.UsrpHost.SystemDesign.plugin.SystemDiagram
                 {
                     using (context.AddConfigurationPaneContent())
                     {
-                        using (var advancedGroup = context.AddGroup(AdvancedCommands.Group, WrapPanelLayoutFactory.ForConfigurationPane))
+                        using (context.AddGroup(AdvancedCommands.Group, WrapPanelLayoutFactory.ForConfigurationPane))
                         {
                             context.Add(LaunchLaunchCfgToolCommand.SetWeight(ConfigurationCommandWeight));
                         }
