@@ -137,9 +137,9 @@ namespace NationalInstruments.UsrpHost.SystemDesign.plugin
             foreach (var element in properties)
             {
                 var attribute = element.Attr;
-                var orignalValue = attribute.Value;
-                var newValue = orignalValue.Replace(oldString, newString);
-                if (orignalValue != newValue)
+                var originalValue = attribute.Value;
+                var newValue = originalValue.Replace(oldString, newString);
+                if (originalValue != newValue)
                 {
                     attribute.SetValue(newValue);
                     elementMutated = true;
